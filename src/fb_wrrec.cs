@@ -99,7 +99,18 @@ public class C_WdRec
 
     ~C_WdRec() {}
         
-    public void Process() {}
+    public unsafe void Process()
+    {
+        Done = false;
+        Error = false;
+        if (Req)
+        {
+            Len = (short)Math.Clamp(Len, 0, RecordTypLen);
+            Status = Devices.Write(Id, Index, new ReadOnlySpan<byte>(pRecord, Len));
+            Done = Status == 0;
+            Error = !Done;
+        }
+    }
 
     public bool Prolog(object o)
     {
