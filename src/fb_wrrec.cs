@@ -59,11 +59,7 @@ public class WRREC : DcgNonGeneric
 
     public override bool Prolog(object o)
     {
-        bool retVal = false;
-        
-        retVal = CWrRec.Prolog(o);
-        
-        return retVal;
+        return CWrRec.Prolog(o);
     }
 
     public override void Change(object o)
